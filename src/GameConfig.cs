@@ -1,0 +1,6 @@
+public enum GameMode { Normal, Bonus }
+
+public static class GameConfig {
+
+    public static GameMode Mode;
+}
