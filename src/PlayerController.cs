@@ -28,12 +28,12 @@ public class PlayerController : MonoBehaviour {
     private float _holeRange;
 
     public ObjectDetector gravityDetector;
-    private System.Collections.Queue _objectQuoe;
+    private System.Collections.Queue _objectQueue;
     private Rigidbody _holeBody;
 
     void Awake () {
         Instance = this;
-        _objectQuoe = new System.Collections.Queue();
+        _objectQueue = new System.Collections.Queue();
         
         _touchMultiplier = TouchConstant/Screen.height;
         if (_holeScale < 1)
@@ -82,10 +82,10 @@ public class PlayerController : MonoBehaviour {
         int iteration = 0;
         while (true)
         {
-            if (_objectQuoe.Count != 0)
+            if (_objectQueue.Count != 0)
             {
                 iteration++;
-                GameObject obj = (GameObject) _objectQuoe.Dequeue();
+                GameObject obj = (GameObject) _objectQueue.Dequeue();
                 obj.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None; 
                 obj.layer += 3;
                 // Handles at most 10 queued objects per frame before yielding, so a large queue is
