@@ -246,15 +246,15 @@ public class PlayerController : MonoBehaviour {
         
         disableInput();
 
-        Move targetLocal = new Move(hole.gameObject);
+        Move holeLocal = new Move(hole.gameObject);
         Move holeWorld = new Move(hole.gameObject);
 
-        targetLocal.moveType = MoveType.LOCAL;
-        targetLocal.obj.endLocalPosition.x = 0;
-        targetLocal.animTime = 1;
+        holeLocal.moveType = MoveType.LOCAL;
+        holeLocal.obj.endLocalPosition.x = 0;
+        holeLocal.animTime = 1;
         // The world move starts only after the local x reset finishes.
-        targetLocal.callback += holeWorld.start;
-        targetLocal.run();
+        holeLocal.callback += holeWorld.start;
+        holeLocal.run();
 
         holeWorld.resetStartValues = true;
         holeWorld.moveType = MoveType.WORLD;
