@@ -128,7 +128,7 @@ public class PlayerController : MonoBehaviour {
         vel.x = 0;
         vel.z = 0;
         // Horizontal velocity is dropped each frame and downward speed grows by 0.2 per second.
-        vel = rb.velocity = vel + Vector3.down * .2f * Time.deltaTime;
+        rb.velocity = vel + Vector3.down * .2f * Time.deltaTime;
     }
     
     private void handleNewGame(Level level)
