@@ -28,12 +28,12 @@ public class PlayerController : MonoBehaviour {
     private float _holeRange;
 
     public ObjectDetector gravityDetector;
-    private System.Collections.Queue _objectQueue;
+    private Queue _objectQueue;
     private Rigidbody _holeBody;
 
     void Awake () {
         Instance = this;
-        _objectQueue = new System.Collections.Queue();
+        _objectQueue = new Queue();
         
         _touchMultiplier = TouchConstant/Screen.height;
         if (_holeScale < 1)
