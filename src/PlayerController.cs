@@ -137,10 +137,10 @@ public class PlayerController : MonoBehaviour {
         _levelTransform = _level.transform;
         calculateSizes();
         enableInput();
-        Vector3 pos = hole.transform.position;
+        Vector3 pos = hole.position;
         // Same z offset as the slide target, so both paths leave the hole at the same depth.
         pos.z = _level.transform.position.z - Offset;
-        hole.transform.position = pos;
+        hole.position = pos;
         _gameStarted = false;
     }
 
